@@ -17,6 +17,7 @@ public class DuelPlayer
     public int knowedQuestionsCount;
     public bool isWinner;
     public bool isHighestPointedPlayer;
+    public string fcmToken;
 
     /// <summary>
     /// True only when this record's id equals the connected client's id; needs

@@ -13,6 +13,11 @@ public class FirebaseNotificationController : GameBehaviour
         }
     }
 
+    void Start()
+    {
+        OnFirebaseInitialized();
+    }
+
     /// <summary>
     /// Handlers are attached only after Firebase is ready, and pending launch data is then read
     /// from the Android intent.
