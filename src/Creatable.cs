@@ -25,7 +25,7 @@ public class Creatable<T> : MonoBehaviour where T : MonoBehaviour
 
     static public T Create(string parentName)
     {
-        if (allTransforms == null)
+        if (allTransforms == null || !allTransforms.Any(t => t && t.name == parentName))
             allTransforms = Resources.FindObjectsOfTypeAll(typeof(Transform)).Cast<Transform>().ToList();
         Transform parent = null;
         foreach (Transform transform in allTransforms)
@@ -65,7 +65,7 @@ public class Creatable<T> : MonoBehaviour where T : MonoBehaviour
     {
         Transform parent = null;
 
-        if(allTransforms == null)
+        if(allTransforms == null || !allTransforms.Any(t => t && t.name == parentName))
             allTransforms = Resources.FindObjectsOfTypeAll(typeof(Transform)).Cast<Transform>().ToList();
 
         // Iterates over a copy so destroyed transforms can be pruned from the cache during the

@@ -25,7 +25,7 @@ public class CreatableButton<T> : ButtonBehaviour where T : MonoBehaviour
 
     static public T Create(string parentName)
     {
-        if (allTransforms == null)
+        if (allTransforms == null || !allTransforms.Any(t => t && t.name == parentName))
             allTransforms = Resources.FindObjectsOfTypeAll(typeof(Transform)).Cast<Transform>().ToList();
         Transform parent = null;
         foreach (Transform transform in allTransforms)
@@ -64,7 +64,7 @@ public class CreatableButton<T> : ButtonBehaviour where T : MonoBehaviour
     {
         Transform parent = null;
 
-        if(allTransforms == null)
+        if(allTransforms == null || !allTransforms.Any(t => t && t.name == parentName))
             allTransforms = Resources.FindObjectsOfTypeAll(typeof(Transform)).Cast<Transform>().ToList();
 
         // A copy is looped over because stale entries are removed from the cache inside the loop.

@@ -103,12 +103,14 @@ public class GameTests
     public void CreatableCreatesUnderParentAndDestroysItsChildren()
     {
         Prefab<Box>();
+        var loose = Box.Create("Shelf");
         var shelf = new GameObject("Shelf").transform;
         Box.Create("Shelf");
         Box.Create(shelf);
         Assert.Equal(2, shelf.FindAllChildrens().Length);
         Box.DestroyAll("Shelf");
         Assert.Empty(shelf.FindAllChildrens());
+        Assert.True(loose);
     }
 
     [Fact]
@@ -128,8 +130,9 @@ public class GameTests
     public void CreatableButtonShowsInactivePrefabAndReportsPress()
     {
         Prefab<Choice>().SetActive(false);
+        Choice.Create("Panel");
         var panel = new GameObject("Panel");
-        var choice = Choice.Create(panel.transform);
+        var choice = Choice.Create("Panel");
         object pressed = null;
         choice.onButtonClick = (sender, e) => pressed = sender;
         choice.GetComponent<Button>().onClick.Invoke();
