@@ -1,7 +1,5 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 
 public class Creatable<T> : MonoBehaviour where T : MonoBehaviour
@@ -12,8 +10,7 @@ public class Creatable<T> : MonoBehaviour where T : MonoBehaviour
     {
         // The prefab is found by the bare type name, so a prefab named exactly like T must sit
         // directly in a Resources folder.
-        MemberInfo info = typeof(T);
-        string resourcePath = info.Name;
+        string resourcePath = typeof(T).Name;
         
         var newObject = Instantiate(Resources.Load(resourcePath));
         
@@ -45,10 +42,9 @@ public class Creatable<T> : MonoBehaviour where T : MonoBehaviour
         Transform[] childrens = null;
         if (parent == null)
         {
-            Type t = typeof(T);
             // With no parent, every active T in the scene is destroyed, not just children of some
             // object.
-            childrens = FindObjectsOfType(t).Cast<T>().Select(c => c.transform).ToArray();
+            childrens = FindObjectsOfType(typeof(T)).Cast<T>().Select(c => c.transform).ToArray();
         }
         else
         {

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -10,12 +9,11 @@ public class CreatableButton<T> : ButtonBehaviour where T : MonoBehaviour
     static public T Create(Transform parent)
     {
         // Resolved by the type name alone: a prefab named like T must exist under Resources.
-        var info = typeof(T);
-        string resourcePath = info.Name;
+        string resourcePath = typeof(T).Name;
 
         GameObject newButton = (GameObject)Instantiate(Resources.Load(resourcePath));
 
-        T component = (T)newButton.GetComponent<T>();
+        T component = newButton.GetComponent<T>();
 
         component.transform.SetParent(parent, false);
         // Activated explicitly, so a prefab saved inactive still appears once created.
@@ -44,9 +42,8 @@ public class CreatableButton<T> : ButtonBehaviour where T : MonoBehaviour
         Transform[] childrens = null;
         if(parent == null)
         {
-            Type t = typeof(T);
             // A null parent destroys every active T in the scene.
-            childrens = FindObjectsOfType(t).Cast<T>().Select(c => c.transform).ToArray();
+            childrens = FindObjectsOfType(typeof(T)).Cast<T>().Select(c => c.transform).ToArray();
         }
         else
         {
